@@ -1,3 +1,5 @@
+using System;
+
 namespace MelteBex.Common.Core.Units
 {
     /// <summary>
@@ -51,12 +53,17 @@ namespace MelteBex.Common.Core.Units
         /// <returns>An area object conatining the value from the area string.</returns>
         public static Area Parse(string areaString)
         {
-            return new Area();
+            return Parse(areaString, null);
         }
 
         public static Area Parse(string areaString, UnitFormatInfo formatInfoProvider)
         {
-            return new Area();
+            Area result;
+
+            if (!TryParse(areaString, formatInfoProvider, out result))
+                throw new FormatException(string.Format("'{0}' is not a valid area.", areaString));
+
+            return result;
         }
 
         /// <summary>
@@ -69,14 +76,22 @@ namespace MelteBex.Common.Core.Units
         /// </returns>
         public static bool TryParse(string areaString, out Area result)
         {
-            result = new Area();
-            return true;
+            return TryParse(areaString, null, out result);
         }
 
         public static bool TryParse(string areaString, UnitFormatInfo formatInfoProvider, out Area result)
         {
+            double value;
+
+            // The string is a plain number in the given units, square millimetres with none.
+            if (double.TryParse(areaString, out value))
+            {
+                result = CreateArea(value, formatInfoProvider);
+                return true;
+            }
+
             result = new Area();
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -167,7 +182,7 @@ namespace MelteBex.Common.Core.Units
         /// <value>The Area in feet squared.</value>
         public double InFeetSquared 
         {
-            get { return 0d; }
+            get { return _millimetresSquared.Value / UnitFormatInfo.SQUARE_FEET_TO_SQUARE_MILLIMETRES; }
         }
 
         /// <summary>
@@ -176,7 +191,7 @@ namespace MelteBex.Common.Core.Units
         /// <value>The Area in inches squared.</value>
         public double InInchesSquared
         {
-            get { return 0d; }
+            get { return _millimetresSquared.Value / UnitFormatInfo.SQUARE_INCHES_TO_SQUARE_MILLIMETRES; }
         }
 
         #endregion

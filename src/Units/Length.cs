@@ -3,6 +3,7 @@ namespace MelteBex.Common.Core.Units
     using System;
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
+    using System.Globalization;
     using System.Text.RegularExpressions;
 
     /// <summary>
@@ -14,7 +15,7 @@ namespace MelteBex.Common.Core.Units
         /// <summary>
         /// Regex used to parse an inch-feet string.
         /// </summary>
-        private static readonly Regex IMPERIAL_REGEX = new Regex("^(?<Sign>-)(?:(?:(?<Feet>\\d+)[ ]*(?:'|ft)){0,1}[ ]*(?<Inches>\\d*(?![/\\w])){0,1}" +
+        private static readonly Regex IMPERIAL_REGEX = new Regex("^(?<Sign>-){0,1}(?:(?:(?<Feet>\\d+)[ ]*(?:'|ft)){0,1}[ ]*(?<Inches>\\d*(?![/\\w])){0,1}" +
             "(?:[ ,\\-]){0,1}(?<Fraction>(?<Numer>\\d*)\\/(?<Denom>\\d*)){0,1}(?<Decimal>\\.\\d*){0,1}(?:\\x22| in))|(?:(?<Feet>\\d+)[ ]*(?:'|ft)[ ]*){1}");
 
         /// <summary>
@@ -48,14 +49,14 @@ namespace MelteBex.Common.Core.Units
         /// </summary>
         [Display(AutoGenerateField = false,
         AutoGenerateFilter = false)]
-        public double InFeet { get { return 0; } }
+        public double InFeet { get { return this._millimetres.Value / UnitFormatInfo.FEET_TO_MILLIMETRES; } }
 
         /// <summary>
         /// Length converted to inches.
         /// </summary>
         [Display(AutoGenerateField = false,
         AutoGenerateFilter = false)]
-        public double InInches { get { return 0; } }
+        public double InInches { get { return this._millimetres.Value / UnitFormatInfo.INCHES_TO_MILLIMETRES; } }
 
         /// <summary>
         /// Determines if the current length have a valid value.
@@ -84,7 +85,7 @@ namespace MelteBex.Common.Core.Units
         /// <returns>Resulting length.</returns>
         public static Length Parse(string lengthString)
         {
-            return new Length();
+            return Parse(lengthString, null);
         }
 
         /// <summary>
@@ -97,7 +98,12 @@ namespace MelteBex.Common.Core.Units
         /// <returns>Resulting length.</returns>
         public static Length Parse(string lengthString, UnitFormatInfo formatInfoProvider)
         {
-            return new Length();
+            Length result;
+
+            if (!TryParse(lengthString, formatInfoProvider, out result))
+                throw new FormatException(string.Format("'{0}' is not a valid length.", lengthString));
+
+            return result;
         }
 
         /// <summary>
@@ -109,8 +115,7 @@ namespace MelteBex.Common.Core.Units
         /// <returns>True if can be parsed. False otherwise.</returns>
         public static bool TryParse(string lengthString, out Length result)
         {
-            result = new Length();
-            return true;
+            return TryParse(lengthString, null, out result);
         }
         
         /// <summary>
@@ -124,7 +129,59 @@ namespace MelteBex.Common.Core.Units
         public static bool TryParse(string lengthString, UnitFormatInfo formatInfoProvider, out Length result)
         {
             result = new Length();
-            return true;
+
+            if (lengthString == null)
+                return false;
+
+            lengthString = lengthString.Trim();
+            double value;
+
+            // Feet and inches, such as 5' 6-1/2", whatever units are given. The second branch of
+            // the regex is not anchored, so only a match of the whole string counts.
+            Match match = IMPERIAL_REGEX.Match(lengthString);
+            if (match.Success && match.Index == 0 && match.Length == lengthString.Length)
+            {
+                double inches = ReadGroup(match, "Feet") * 12 + ReadGroup(match, "Inches") + ReadGroup(match, "Decimal");
+
+                if (match.Groups["Denom"].Length > 0)
+                    inches += ReadGroup(match, "Numer") / ReadGroup(match, "Denom");
+
+                if (match.Groups["Sign"].Success)
+                    inches = -inches;
+
+                result = new Length(inches * UnitFormatInfo.INCHES_TO_MILLIMETRES);
+                return true;
+            }
+
+            // A number followed by "mm", as ToString writes it, is in millimetres whatever units
+            // are given.
+            if (lengthString.EndsWith("mm", StringComparison.Ordinal) &&
+                double.TryParse(lengthString.Substring(0, lengthString.Length - 2), out value))
+            {
+                result = new Length(value);
+                return true;
+            }
+
+            // A plain number is in the given units.
+            if (double.TryParse(lengthString, out value))
+            {
+                result = CreateLength(value, formatInfoProvider);
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Reads the number held by a group of an imperial match.
+        /// </summary>
+        /// <param name="match">The match of IMPERIAL_REGEX.</param>
+        /// <param name="groupName">The name of the group.</param>
+        /// <returns>The group's number, or zero where the group holds no number.</returns>
+        private static double ReadGroup(Match match, string groupName)
+        {
+            double value;
+            return double.TryParse(match.Groups[groupName].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System;
+
 namespace MelteBex.Common.Core.Units
 {
     /// <summary>
@@ -50,12 +52,17 @@ namespace MelteBex.Common.Core.Units
         /// <returns>A Mass object containing the value from the mass string.</returns>
         public static Mass Parse(string massString)
         {
-            return new Mass();
+            return Parse(massString, null);
         }
 
         public static Mass Parse(string massString, UnitFormatInfo formatInfoProvider)
         {
-            return new Mass();
+            Mass result;
+
+            if (!TryParse(massString, formatInfoProvider, out result))
+                throw new FormatException(string.Format("'{0}' is not a valid mass.", massString));
+
+            return result;
         }
 
         /// <summary>
@@ -68,14 +75,22 @@ namespace MelteBex.Common.Core.Units
         /// </returns>
         public static bool TryParse(string massString, out Mass result)
         {
-            result = new Mass();
-            return true;
+            return TryParse(massString, null, out result);
         }
 
         public static bool TryParse(string massString, UnitFormatInfo formatInfoProvider, out Mass result)
         {
+            double value;
+
+            // The string is a plain number in the given units, kilograms with none.
+            if (double.TryParse(massString, out value))
+            {
+                result = CreateMass(value, formatInfoProvider);
+                return true;
+            }
+
             result = new Mass();
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -148,7 +163,7 @@ namespace MelteBex.Common.Core.Units
         /// </summary>
         /// <value>The Mass in pounds.</value>
         public  double InPounds    {
-            get { return 0d; }
+            get { return _kilograms.Value / UnitFormatInfo.POUNDS_TO_KILOGRAMS; }
         }
 
         #endregion

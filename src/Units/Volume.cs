@@ -1,3 +1,5 @@
+using System;
+
 namespace MelteBex.Common.Core.Units
 {
     /// <summary>
@@ -51,7 +53,7 @@ namespace MelteBex.Common.Core.Units
         /// <returns>A Volume object containing the value from the volume string.</returns>
         public static Volume Parse(string volumeString)
         {
-            return new Volume();
+            return Parse(volumeString, null);
         }
 
         /// <summary>
@@ -62,7 +64,12 @@ namespace MelteBex.Common.Core.Units
         /// <returns>A Volume object containing the value from the volume string.</returns>
         public static Volume Parse(string volumeString, UnitFormatInfo formatInfoProvider)
         {
-            return new Volume();
+            Volume result;
+
+            if (!TryParse(volumeString, formatInfoProvider, out result))
+                throw new FormatException(string.Format("'{0}' is not a valid volume.", volumeString));
+
+            return result;
         }
 
         /// <summary>
@@ -75,14 +82,22 @@ namespace MelteBex.Common.Core.Units
         /// </returns>
         public static bool TryParse(string volumeString, out Volume result)
         {
-            result = new Volume();
-            return true;
+            return TryParse(volumeString, null, out result);
         }
 
         public static bool TryParse(string volumeString, UnitFormatInfo formatInfoProvider, out Volume result)
         {
+            double value;
+
+            // The string is a plain number in the given units, cubic millimetres with none.
+            if (double.TryParse(volumeString, out value))
+            {
+                result = CreateVolume(value, formatInfoProvider);
+                return true;
+            }
+
             result = new Volume();
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -180,7 +195,7 @@ namespace MelteBex.Common.Core.Units
         /// <value>The Volume in feet cubed.</value>
         public double InFeetCubed 
         {
-            get { return 0d; }
+            get { return _millimetresCubed.Value / UnitFormatInfo.CUBIC_FEET_TO_CUBIC_MILLIMETRES; }
         }
 
         /// <summary>
@@ -189,7 +204,7 @@ namespace MelteBex.Common.Core.Units
         /// <value>The Volume in inches cubed.</value>
         public double InInchesCubed
         {
-            get { return 0d; }
+            get { return _millimetresCubed.Value / UnitFormatInfo.CUBIC_INCHES_TO_CUBIC_MILLIMETRES; }
         }
 
         #endregion
