@@ -78,8 +78,9 @@ namespace MelteBex.Common.Core.Logging
                 // We cannot create the file in the location provided, e.g. if it's under "Program Files".
                 // Revert to the default log file folder, keeping the file name.
                 var logFileName = Path.GetFileName(logFilePath);
-                // Only the file name is kept. The default folder is not created here, and a
-                // failure in this second attempt propagates.
+                // Only the file name is kept. The default folder is created if it does not exist
+                // yet, and a failure in this second attempt propagates.
+                Directory.CreateDirectory(Logger.DefaultLogFileFolderPath);
                 logFilePath = Path.Combine(Logger.DefaultLogFileFolderPath, logFileName);
 
                 _fileWriter = new StreamWriter(new FileStream(logFilePath, logMode, FileAccess.Write));
