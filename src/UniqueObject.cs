@@ -66,10 +66,9 @@ namespace MelteBex.Common.Core
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash changes whenever Id or ObjectState is set. An instance keeps a stable hash
-            // only while those two stay fixed, for example while it is a key in a hashed
-            // collection.
-            return _uniqueId.GetHashCode() ^ this.Id.GetHashCode() ^ this.ObjectState.GetHashCode();
+            // Only the unique Id, which is set at construction, feeds the hash, so setting Id or
+            // ObjectState leaves the instance findable in a hashed collection.
+            return _uniqueId.GetHashCode();
         }
 
         /// <summary>

@@ -188,6 +188,12 @@ namespace MelteBex.Common.Core.Tests
             var deniedPath = Path.Combine(Path.GetTempPath(), "MelteBexTests", Guid.NewGuid() + ".log");
             Directory.CreateDirectory(deniedPath);
 
+            // Start as on a first run, before the default log folder exists.
+            if (Directory.Exists(Logger.DefaultLogFileFolderPath) && Directory.GetFileSystemEntries(Logger.DefaultLogFileFolderPath).Length == 0)
+            {
+                Directory.Delete(Logger.DefaultLogFileFolderPath);
+            }
+
             var logger = new TextFileLogger(deniedPath);
             logger.LogMessage("fallback", LogMessageType.Error);
             logger.Dispose();

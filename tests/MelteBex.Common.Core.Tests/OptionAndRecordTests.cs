@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using MelteBex.Common.Core.Data;
 using Xunit;
 
 namespace MelteBex.Common.Core.Tests
@@ -43,6 +45,18 @@ namespace MelteBex.Common.Core.Tests
 
             Assert.True(Guid.TryParse(first.UniqueId, out _));
             Assert.NotEqual(first.UniqueId, second.UniqueId);
+        }
+
+        [Fact]
+        public void SavedRecordStaysInHashSet()
+        {
+            var record = new Record();
+            var records = new HashSet<Record> { record };
+
+            record.Id = 7;
+            record.ObjectState = ObjectState.Modified;
+
+            Assert.True(records.Remove(record));
         }
     }
 }
