@@ -101,8 +101,8 @@ namespace MelteBex.Common.Core.Logging
                 // therefore ends only when the list is empty. Since no duplicates are ever added,
                 // Remove takes exactly this item.
                 ILogger observingLogger = _observingLoggers[i];
-                    _observingLoggers.Remove(observingLogger);
-                
+                _observingLoggers.Remove(observingLogger);
+
                 // Restore the initial value of the index.
                 i--;
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using MelteBex.Common.Core.Logging;
 
 namespace MelteBex.Common.Core.Logging
 {
